@@ -21,10 +21,9 @@ namespace QuabeLor
 
         public static void Execute(IWpfTextViewHost host, int Mode)
         {
-            IWpfTextView mView = host.TextView;
             // GetProperty only finds a formatter that TextViewCreated stored for this view.
-            FormatVNKeywords Keywords = mView.Properties.GetProperty<FormatVNKeywords>(typeof(FormatVNKeywords));
-            Keywords.FormatText(host, Mode);
+            FormatVNKeywords formatter = host.TextView.Properties.GetProperty<FormatVNKeywords>(typeof(FormatVNKeywords));
+            formatter.FormatText(host, Mode);
         }
     }
 }
