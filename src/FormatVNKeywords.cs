@@ -23,8 +23,7 @@ namespace QuabeLor
         {
             this.view = view;
 
-            ITextBuffer TextBuffer = view.TextBuffer;
-            this.classifier = AggregatorFactory.GetClassifier(TextBuffer);
+            this.classifier = AggregatorFactory.GetClassifier(view.TextBuffer);
         }
 
         public static FormatVNKeywords Create(IWpfTextView view, IClassifierAggregatorService AggregatorFactory)
