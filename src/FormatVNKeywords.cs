@@ -51,8 +51,7 @@ namespace QuabeLor
 
             SnapshotSpan Snap = span.Span;
 
-            ITextSnapshot Snapshot = viewHost.TextView.TextSnapshot;
-            Word = Snapshot.GetText(Snap);
+            Word = viewHost.TextView.TextSnapshot.GetText(Snap);
 
                 if (!Word.StartsWith(":"))
                 {
